@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace FlashTool
+{
+    public class Form1 : Form
+    {
+    }
+}
