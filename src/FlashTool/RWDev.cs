@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace FlashTool
 {
-     public static class RWDev
+    public static class RWDev
     {
 
         #region Module
